@@ -281,9 +281,8 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		public bool isPlaying;
-		public void Play() { isPlaying = true; Debug.Log("Animation " + gameObject.name + " plays"); }
-		public void Stop() { isPlaying = false; }
+		public void Play() { Debug.Log("Animation " + gameObject.name + " plays"); }
+		public void Stop() { }
 	}
 
 	public class Renderer : Component
