@@ -23,7 +23,7 @@ public class RaceTests : Game
 	}
 
 	[Fact]
-	public void HudShowsTheCarState()
+	public void HudShowsTheCarStateInFormattedTimes()
 	{
 		MCar car = race();
 		car.nitro = 42.7f;
@@ -38,13 +38,8 @@ public class RaceTests : Game
 		Assert.Equal("Lap 2/3", label(InGame + "lblPlayerLap"));
 		Assert.Equal("1st/3", label(InGame + "Place/lblPos") + label(InGame + "Place/lblPosSuf") + label(InGame + "Place/lblPosTotal"));
 		Assert.Equal(MathExt.formatTime(car.pData.raceTime), label(InGame + "lblTime"));
-		Assert.Equal(358, find(Anchor.TrimEnd('/')).transform.localEulerAngles.z, 3);
-	}
-
-	[Fact]
-	public void FormatTimeShowsMinutesSecondsAndHundredths()
-	{
 		Assert.Equal("02:05:37", MathExt.formatTime(125.37f));
+		Assert.Equal(358, find(Anchor.TrimEnd('/')).transform.localEulerAngles.z, 3);
 	}
 
 	[Fact]
@@ -150,8 +145,8 @@ public class RaceTests : Game
 		Assert.True(printed("Animator BoolClose False"));
 		wait(0.1f);
 		Assert.Equal("Level2", Application.loadedLevelName);
-		wait(4);
-		key(KeyCode.Escape, 0.5f);
+		Globals.pause();
+		wait(0.5f);
 		click(Anchor + "Menu/BackToMain");
 		Assert.Equal(1, Time.timeScale);
 		wait(0.1f);
