@@ -86,7 +86,7 @@ public class inGameGui : MonoBehaviour {
 		Globals._inGameGui = this;
 		_audioSrc = GetComponent<AudioSource>();
 
-        GameObject.Find("_InGameGUI/Camera/Anchor/PredRace/RaceInfo").transform.GetComponent<UILabel>().text = Globals.raceInfo;
+        GameObject.Find("_InGameGUI/Camera/Anchor/PredRace/RaceInfo").GetComponent<UILabel>().text = Globals.raceInfo;
 
 	    lastLocalDeltaT = Time.realtimeSinceStartup;
 
@@ -140,7 +140,7 @@ public class inGameGui : MonoBehaviour {
 		}
 		
 		StartCoroutine(fadeOut(GameObject.Find("_InGameGUI/Camera/Anchor/PredRace/flash").GetComponent<UISprite>(), 1f));
-		nitroLines = transform.FindChild("Camera/Anchor/NitroFx/lines").transform;
+		nitroLines = transform.FindChild("Camera/Anchor/NitroFx/lines");
 		canUpdate = true;
 	}
 	
@@ -171,8 +171,7 @@ public class inGameGui : MonoBehaviour {
 			
 			t = t * Mathf.Abs(_raceData.players[0].forwardSpeed / 45);
 			
-			Vector3 ae = new Vector3(0, 0, t);
-			_anchor.localEulerAngles = ae;
+			_anchor.localEulerAngles = new Vector3(0, 0, t);
 		}
 		else
 		{
@@ -188,7 +187,7 @@ public class inGameGui : MonoBehaviour {
             _raceData.players[0].is_player = !_raceData.players[0].is_player;
         if (Input.GetKeyDown(KeyCode.F1) || UniversalInput.SkipKey)
         {
-            if ((Globals.level) < (9))
+            if (Globals.level < 9)
             {
                 UniversalInput.SkipKey = false;
                 Globals.level = Globals.level + 1;
@@ -275,16 +274,13 @@ public class inGameGui : MonoBehaviour {
         }
 
 
-        string t1 = MathExt.formatTime(_raceData.players[0].pData.raceTime);
-		_lblTime.text = t1;
+		_lblTime.text = MathExt.formatTime(_raceData.players[0].pData.raceTime);
 		
 		_lblNitro.text = "Nitro: " + Mathf.FloorToInt(_raceData.players[0].nitro) + "%";
 		
-		string t2 = MathExt.formatTime(_raceData.players[0].pData.lapTime);
-		_lblLapTime.text = t2;
+		_lblLapTime.text = MathExt.formatTime(_raceData.players[0].pData.lapTime);
 		
-		string t3 = MathExt.formatTime(_raceData.players[0].pData.bestLap);
-		_lblBest.text = t3;
+		_lblBest.text = MathExt.formatTime(_raceData.players[0].pData.bestLap);
 		
 		_lblDamage.text = Mathf.FloorToInt(_raceData.players[0].damage) + "%";
 		
@@ -373,14 +369,12 @@ public class inGameGui : MonoBehaviour {
 	
 	public void updateNitroLines(float a)
 	{
-		Vector3 ro = new Vector3(0, 180, Random.Range(0, 360));
-		nitroLines.localEulerAngles = ro;
+		nitroLines.localEulerAngles = new Vector3(0, 180, Random.Range(0, 360));
 	}
 	
 	public void disableNitroLines()
 	{
-		Vector3 ro = new Vector3(0, 180, 0);
-		nitroLines.localEulerAngles = ro;
+		nitroLines.localEulerAngles = new Vector3(0, 180, 0);
 	}
 	
 	public void playSFX(sfxEnum sfx)
