@@ -33,7 +33,7 @@ public class gpsMinimap : MonoBehaviour {
 			aiTarget[i] = raceData.players[i+1].transform;
 		}
 		
-		if (target == false)
+		if (!target)
 			target = GameObject.Find("WaypointMaster").GetComponent<RaceData>().players[0].transform;
 		
 		circ.renderer.material.mainTexture = Globals.getRacePathTex();
@@ -44,24 +44,24 @@ public class gpsMinimap : MonoBehaviour {
 		
 		if (target != null)
 		{
-			float x_scaled = target.transform.position.z / mapscl;
-			float y_scaled = target.transform.position.x / mapscl;
+			float x_scaled = target.position.z / mapscl;
+			float y_scaled = target.position.x / mapscl;
 			float zoom_offset = (1 - mapzoom) / 2;
 			
 			circ.renderer.materials[0].SetTextureOffset ("_MainTex", new Vector2(zoom_offset + y_scaled, zoom_offset + x_scaled));
 			circ.renderer.materials[0].SetTextureScale ("_MainTex", new Vector2(mapzoom, mapzoom));
 		
-			float roty = target.eulerAngles.y * 1;
+			float roty = target.eulerAngles.y;
 		
-			circ.transform.localEulerAngles = new Vector3(0, 0, -roty);
+			circ.localEulerAngles = new Vector3(0, 0, -roty);
 		
 			for (int i = 0; i < aiPlayers; i++)
 			{
-				if(Vector3.Distance(target.position, aiTarget[i].transform.position) < 190f)
+				if(Vector3.Distance(target.position, aiTarget[i].position) < 190f)
 				{
 						
 					aiPoint[i].renderer.enabled = true;
-					Vector3 dir = target.transform.InverseTransformPoint(aiTarget[i].transform.position);
+					Vector3 dir = target.InverseTransformPoint(aiTarget[i].position);
 			
 					aiPoint[i].localPosition = new Vector3(-dir.x*radarScl, dir.z*radarScl, 0);
 				}

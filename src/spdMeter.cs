@@ -11,7 +11,7 @@ public class spdMeter : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		if (target == false)
+		if (!target)
 			target = GameObject.Find("WaypointMaster").GetComponent<RaceData>().players[0].transform;
 		
 		if (target)
